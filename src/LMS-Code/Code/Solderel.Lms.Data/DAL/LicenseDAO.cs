@@ -122,7 +122,7 @@ namespace Solderel.Lms.Data.DAL
             }
             catch (Exception ex)
             {
-                throw new Exception("LicenseDAO.UpdateCustomer: " + ex.Message);
+                throw new Exception("LicenseDAO.UpdateLicense: " + ex.Message);
             }
             return nResult;
         }// fnc ends here
