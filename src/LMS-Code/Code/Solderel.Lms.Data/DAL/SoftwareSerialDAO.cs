@@ -12,7 +12,7 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteScalar("gp_SWSerial_Update", new object[]
+				return database.ExecuteScalar(DalAdapter.sp_SoftwareSerial_Update, new object[]
 				{
 					ID,
 					cDSerial,
@@ -40,7 +40,7 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteReader("gp_SWSerial_Select", new object[]
+				return database.ExecuteReader(DalAdapter.sp_SoftwareSerial_Select, new object[]
 				{
 					cDSerial
 				});
@@ -55,7 +55,7 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteScalar("gp_SWSerial_UpdateStatus", new object[]
+				return database.ExecuteScalar(DalAdapter.sp_SoftwareSerial_UpdateStatus, new object[]
 				{
 					ID,
 					status,
@@ -73,7 +73,7 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteReader("gp_SWParam_Select", new object[]
+				return database.ExecuteReader(DalAdapter.sp_SWParam_Select, new object[]
 				{
 					cdSerial
 				});
@@ -88,7 +88,7 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteDataSet("gp_SWSerial_SupportSearch", new object[]
+				return database.ExecuteDataSet(DalAdapter.sp_SupportView, new object[]
 				{
 					keywordForsearch
 				}).Tables[0];
@@ -103,7 +103,7 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteDataSet("gp_SWSerial_ViewDetails", new object[]
+				return database.ExecuteDataSet(DalAdapter.sp_SWSerial_ViewDetails, new object[]
 				{
 					customerId,
 					serialId
@@ -119,7 +119,7 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteDataSet("gp_ViewDetails", new object[]
+				return database.ExecuteDataSet(DalAdapter.sp_ViewDetails, new object[]
 				{
 					customerId,
 					mode
