@@ -6,14 +6,12 @@ namespace Solderel.Lms.Data.DAL
 {
 	internal class SoftwareSerialDAO
 	{
-public SoftwareSerialDAO() {}
-		internal static string AppUpdateSoftwareSerial(ulong ID, string cDSerial, int softwareID, int modelID, string remarks, string salesOrderNo, System.DateTime sODate, string orderFrom, string invoiceNo, System.DateTime invoiceDate, int bemoLicense, string SIName, int modifiedBy, int amcPeriod)
+		internal static string AppUpdateSoftwareSerial(ulong ID, string cDSerial, int softwareID, int modelID, string remarks, string salesOrderNo, DateTime sODate, string orderFrom, string invoiceNo, DateTime invoiceDate, int bemoLicense, string SIName, int modifiedBy, int amcPeriod)
 		{
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteScalar(DalAdapter.sp_SoftwareSerial_Update, new object[]
-				{
+				return database.ExecuteScalar(DalAdapter.sp_SoftwareSerial_Update,
 					ID,
 					cDSerial,
 					softwareID,
@@ -27,27 +25,23 @@ public SoftwareSerialDAO() {}
 					bemoLicense,
 					SIName,
 					modifiedBy,
-					amcPeriod
-				}).ToString();
+					amcPeriod).ToString();
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
-				throw new System.Exception("SoftwareSerialDAO.AppUpdateSoftwareSerial: " + ex.Message);
+				throw new Exception("SoftwareSerialDAO.AppUpdateSoftwareSerial: " + ex.Message);
 			}
 		}
-		internal static System.Data.IDataReader SearchSoftwareSerial(string cDSerial)
+		internal static IDataReader SearchSoftwareSerial(string cDSerial)
 		{
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteReader(DalAdapter.sp_SoftwareSerial_Select, new object[]
-				{
-					cDSerial
-				});
+				return database.ExecuteReader(DalAdapter.sp_SoftwareSerial_Select, cDSerial);
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
-				throw new System.Exception("SoftwareSerialDAO.SearchSoftwareSerial: " + ex.Message);
+				throw new Exception("SoftwareSerialDAO.SearchSoftwareSerial: " + ex.Message);
 			}
 		}
 		internal static string UpdateStatusSoftwareSerial(ulong ID, int status, int statusUpdatedBy, string statusRemarks)
@@ -55,79 +49,67 @@ public SoftwareSerialDAO() {}
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteScalar(DalAdapter.sp_SoftwareSerial_UpdateStatus, new object[]
-				{
+				return database.ExecuteScalar(DalAdapter.sp_SoftwareSerial_UpdateStatus,
 					ID,
 					status,
 					statusUpdatedBy,
-					statusRemarks
-				}).ToString();
+					statusRemarks).ToString();
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
-				throw new System.Exception("SoftwareSerialDAO.UpdateStatusSoftwareSerial: " + ex.Message);
+				throw new Exception("SoftwareSerialDAO.UpdateStatusSoftwareSerial: " + ex.Message);
 			}
 		}
-		internal static System.Data.IDataReader SearchSoftwareParam(string cdSerial)
+		internal static IDataReader SearchSoftwareParam(string cdSerial)
 		{
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteReader(DalAdapter.sp_SWParam_Select, new object[]
-				{
-					cdSerial
-				});
+				return database.ExecuteReader(DalAdapter.sp_SWParam_Select, cdSerial);
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
-				throw new System.Exception("SoftwareSerialDAO.SearchSoftwareParam: " + ex.Message);
+				throw new Exception("SoftwareSerialDAO.SearchSoftwareParam: " + ex.Message);
 			}
 		}
-		internal static System.Data.DataTable SupportView(string keywordForsearch)
+		internal static DataTable SupportView(string keywordForsearch)
 		{
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteDataSet(DalAdapter.sp_SupportView, new object[]
-				{
-					keywordForsearch
-				}).Tables[0];
+				return database.ExecuteDataSet(DalAdapter.sp_SupportView, keywordForsearch).Tables[0];
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
-				throw new System.Exception("SoftwareSerialDAO.SupportView: " + ex.Message);
+				throw new Exception("SoftwareSerialDAO.SupportView: " + ex.Message);
 			}
 		}
-		internal static System.Data.DataSet SerialViewDetails(ulong customerId, ulong serialId)
+		internal static DataSet SerialViewDetails(ulong customerId, ulong serialId)
 		{
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteDataSet(DalAdapter.sp_SWSerial_ViewDetails, new object[]
-				{
+				return database.ExecuteDataSet(DalAdapter.sp_SWSerial_ViewDetails,
 					customerId,
-					serialId
-				});
+					serialId);
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
-				throw new System.Exception("SoftwareSerialDAO.SerialViewDetails: " + ex.Message);
+				throw new Exception("SoftwareSerialDAO.SerialViewDetails: " + ex.Message);
 			}
 		}
-		internal static System.Data.DataSet ViewDetails(ulong customerId, int mode)
+		internal static DataSet ViewDetails(ulong customerId, int mode)
 		{
 			try
 			{
 				SqlDatabase database = new SqlDatabase(DalAdapter.LmsConnectionString);
-				return database.ExecuteDataSet(DalAdapter.sp_ViewDetails, new object[]
-				{
+				return database.ExecuteDataSet(DalAdapter.sp_ViewDetails,
 					customerId,
-					mode
-				});
+					mode);
 			}
-			catch (System.Exception ex)
+			catch (Exception ex)
 			{
-				throw new System.Exception("SoftwareSerialDAO.ViewDetails: " + ex.Message);
+				throw new Exception("SoftwareSerialDAO.ViewDetails: " + ex.Message);
 			}
 		}
 	}
